@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.RuntimePlatform: the platforms the game tells apart.
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        WindowsEditor,
+        IPhonePlayer,
+        Android,
+        WSAPlayerX86,
+        WSAPlayerX64,
+        WSAPlayerARM
+    }
+}
