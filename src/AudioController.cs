@@ -145,15 +145,16 @@ public class AudioController : MonoBehaviour
 
     public bool IsBackgroundMusicPlaying()
     {
-        // This checks the separate source created in Awake, not the per-track sources in the list.
-        if (_backgroundMusicAudioSource.isPlaying)
+        // The music plays on the per-track sources in the list, so any one of them playing counts.
+        for (int i = 0; i < _backgroundMusicAudioSourceList.Count; i++)
         {
-            return true;
+            if (_backgroundMusicAudioSourceList[i].isPlaying)
+            {
+                return true;
+            }
         }
-        else
-        {
-            return false;
-        }
+
+        return false;
     }
 
     private void PlayMusic(AudioClip playAudioClip, int audioSourceIndex)
