@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.RuntimePlatform: the platforms the game tells apart.
+// Stand-in for UnityEngine.RuntimePlatform: the platforms the game tells apart, and the Linux player this
+// machine is.
 namespace UnityEngine
 {
     public enum RuntimePlatform
@@ -8,6 +9,7 @@ namespace UnityEngine
         Android,
         WSAPlayerX86,
         WSAPlayerX64,
-        WSAPlayerARM
+        WSAPlayerARM,
+        LinuxPlayer
     }
 }
