@@ -21,6 +21,14 @@ public class RunTests : Arena
         return wave;
     }
 
+    private static GameObject Spawn(PoolType poolType, Vector3 position)
+    {
+        GameObject projectile = PoolController.Instance.GetPooledObject(poolType);
+        projectile.SetActive(true);
+        projectile.transform.position = position;
+        return projectile;
+    }
+
     [Fact]
     public void PlayStartsARunWithTheEquippedSkin()
     {
@@ -166,9 +174,7 @@ public class RunTests : Arena
         Touch(ArenaScene.JoystickCentre + new Vector2(75f, 0f));
         Engine.Frame(Frame);
 
-        GameObject bullet = PoolController.Instance.GetPooledObject(PoolType.BasicBullet);
-        bullet.SetActive(true);
-        bullet.transform.position = player.transform.position;
+        GameObject bullet = Spawn(PoolType.BasicBullet, player.transform.position);
         Engine.Frame(Frame);
         Assert.Equal(90f, Health(player));
         Assert.False(bullet.activeSelf);
@@ -192,16 +198,12 @@ public class RunTests : Arena
     public void HitsDuringAStunAreIgnoredAndLasersStay()
     {
         PlayerController player = Play(quietGuns: true);
-        GameObject laser = PoolController.Instance.GetPooledObject(PoolType.Laser);
-        laser.SetActive(true);
-        laser.transform.position = player.transform.position - new Vector3(0f, 1f, 0f);
+        GameObject laser = Spawn(PoolType.Laser, player.transform.position - new Vector3(0f, 1f, 0f));
         Engine.Frame(Frame);
         Assert.Equal(85f, Health(player));
         Assert.True(laser.activeSelf);
 
-        GameObject bullet = PoolController.Instance.GetPooledObject(PoolType.BasicBullet);
-        bullet.SetActive(true);
-        bullet.transform.position = player.transform.position;
+        GameObject bullet = Spawn(PoolType.BasicBullet, player.transform.position);
         Engine.Frame(Frame);
         Assert.Equal(85f, Health(player));
         Assert.True(bullet.activeSelf);
@@ -228,11 +230,9 @@ public class RunTests : Arena
         Assert.InRange(Saved.Coin, 1, 2);
         Assert.Equal(Saved.Coin.ToString(), Find<UIViewCoin>().GetComponent<TMPro.TextMeshProUGUI>().text);
         Assert.Contains("\"Coin\":" + Saved.Coin, File.ReadAllText(Path.Combine(Application.persistentDataPath, "SaveGameData.json")));
-        Coin collected = Object.FindObjectsOfType<Coin>().First(coin => coin.transform.localScale.x > 0f);
-        Assert.False(collected.GetComponent<CircleCollider2D>().enabled);
-
         CoinPopup popup = Find<CoinPopup>();
-        Assert.Equal(collected.transform.position.ToString(), popup.transform.parent.position.ToString());
+        Coin collected = Object.FindObjectsOfType<Coin>().Single(coin => coin.transform.position.ToString() == popup.transform.parent.position.ToString());
+        Assert.False(collected.GetComponent<CircleCollider2D>().enabled);
         Engine.Run(0.6f);
         Assert.InRange(popup.transform.localPosition.y, 0.5f, 1f);
         Assert.InRange(popup.GetComponent<TMPro.TextMeshPro>().color.a, 0.01f, 0.99f);
