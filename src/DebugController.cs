@@ -23,7 +23,7 @@ public class DebugController : MonoBehaviour
             anchorType == AnchorType.TopRight || anchorType == AnchorType.BottomRight ? 1f : 0f,
             anchorType == AnchorType.TopLeft || anchorType == AnchorType.TopRight ? 1f : 0f);
 
-        rectTransform.SetParent(transform);
+        rectTransform.SetParent(transform, false);
         rectTransform.anchorMin = corner;
         rectTransform.anchorMax = corner;
         rectTransform.pivot = corner;

@@ -20,10 +20,17 @@ public class ComponentTests : Arena
     [Fact]
     public void TheDebugButtonIsPinnedToItsCorner()
     {
-        DebugButton debugButton = Bare<DebugButton>(button => ArenaScene.Set(button, "_buttonPrefab", ButtonPrefab()));
+        Transform canvas = new GameObject("Canvas", typeof(RectTransform)).transform;
+        canvas.localScale = Vector3.one * ArenaScene.CanvasScaleFactor;
+        DebugButton debugButton = Bare<DebugButton>(button =>
+        {
+            button.transform.SetParent(canvas, false);
+            ArenaScene.Set(button, "_buttonPrefab", ButtonPrefab());
+        });
         RectTransform rect = (RectTransform)debugButton.ButtonHandle.transform;
         Assert.Equal("Demo Button", rect.name);
         Assert.Same(debugButton.transform, rect.parent);
+        Assert.Equal(Vector3.one.ToString(), rect.localScale.ToString());
         Assert.Equal(new Vector2(1f, 1f).ToString(), rect.anchorMin.ToString());
         Assert.Equal(new Vector2(1f, 1f).ToString(), rect.anchorMax.ToString());
         Assert.Equal(new Vector2(1f, 1f).ToString(), rect.pivot.ToString());

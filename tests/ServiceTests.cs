@@ -178,6 +178,15 @@ public class ServiceTests : Arena
         Engine.Run(0.3f);
         Assert.True(Get<bool>(game, "_shakingCamera"));
 
+        game.PauseGame();
+        Vector3 paused = Camera.main.transform.position;
+        for (int frame = 0; frame < 25; frame++)
+        {
+            Engine.Frame(0.04f);
+            Assert.Equal(paused.ToString(), Camera.main.transform.position.ToString());
+        }
+
+        game.ResumeGame();
         game.StopShakingCamera();
         Vector3 stopped = Camera.main.transform.position;
         Engine.Run(0.1f);

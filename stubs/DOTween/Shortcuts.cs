@@ -59,13 +59,21 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Random offsets of up to strength that fade out; the camera is back where it was at the end.
+        /// Random offsets of up to strength that fade out; the camera is back where it was at the end. The offset
+        /// only changes when the progress does, so a paused shake holds still.
         /// </summary>
         public static Tween DOShakePosition(this Camera target, float duration, float strength, int vibrato, float randomness)
         {
             Vector3 start = Vector3.zero;
+            float lastProgress = -1f;
             return DOTween.Add(target, duration, () => start = target.transform.localPosition, progress =>
             {
+                if (progress == lastProgress)
+                {
+                    return;
+                }
+
+                lastProgress = progress;
                 float angle = UnityEngine.Random.Range(0f, 2f * Mathf.PI);
                 float fade = (1f - progress) * strength;
                 target.transform.localPosition = start + new Vector3(Mathf.Cos(angle) * fade, Mathf.Sin(angle) * fade, 0f);

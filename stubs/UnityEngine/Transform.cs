@@ -46,10 +46,12 @@ namespace UnityEngine
             return Divide(Quaternion.Inverse(localRotation) * (inParent - localPosition), localScale);
         }
 
+        public void SetParent(Transform parent) => SetParent(parent, true);
+
         /// <summary>
-        /// Keeps the world position, rotation and scale, as Unity's SetParent does.
+        /// Keeps the world position, rotation and scale, or with false the local ones, as Unity's SetParent does.
         /// </summary>
-        public void SetParent(Transform parent)
+        public void SetParent(Transform parent, bool worldPositionStays)
         {
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
@@ -58,6 +60,11 @@ namespace UnityEngine
             _parent?._children.Remove(this);
             _parent = parent;
             parent?._children.Add(this);
+
+            if (!worldPositionStays)
+            {
+                return;
+            }
 
             position = worldPosition;
             rotation = worldRotation;
