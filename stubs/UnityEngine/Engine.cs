@@ -180,8 +180,7 @@ namespace UnityEngine
 
             GameObject root = (GameObject)map[source];
             root.name = source.name + "(Clone)";
-            root._transform._parent = parent;
-            parent?._children.Add(root._transform);
+            root._transform.SetParent(parent, false);
             _objects.AddRange(map.Values.OfType<GameObject>());
             AwakeHierarchy(root);
             return (T)map[original];
