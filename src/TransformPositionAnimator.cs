@@ -63,6 +63,11 @@ public class TransformPositionAnimator : MonoBehaviour
             StartAnimation();
         }
     }
+    void OnDisable()
+    {
+        // Deactivating the object kills the coroutine, so a later StartAnimation must not be blocked.
+        _animating = false;
+    }
 
     [Button("Start Animation", ButtonSizes.Small)]
     [DisableInEditorMode]

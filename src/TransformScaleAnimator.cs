@@ -49,6 +49,11 @@ public class TransformScaleAnimator : MonoBehaviour
             StartAnimation();
         }
     }
+    void OnDisable()
+    {
+        // Deactivating the object kills the coroutine, so a later StartAnimation must not be blocked.
+        _animating = false;
+    }
 
 
     [Button("Start Animation", ButtonSizes.Small)]

@@ -52,6 +52,11 @@ public class UIImageColorAnimator : MonoBehaviour
 			StartAnimation();
 		}
 	}
+	void OnDisable()
+	{
+		// Deactivating the object kills the coroutine, so a later StartAnimation must not be blocked.
+		_animating = false;
+	}
 
 	[Button("Start Animation", ButtonSizes.Small)]
 	[DisableInEditorMode]

@@ -51,6 +51,11 @@ public class UIImageSpriteAnimator : MonoBehaviour
 			StartAnimation();
 		}
 	}
+	void OnDisable()
+	{
+		// Deactivating the object kills the coroutine, so a later StartAnimation must not be blocked.
+		_animating = false;
+	}
 
 	[Button("Start Animation", ButtonSizes.Small)]
 	[DisableInEditorMode]

@@ -134,6 +134,12 @@ public class ComponentTests : Arena
         Assert.Equal(1f, mover.transform.position.x, 4);
         Assert.False(Get<bool>(mover, "_animating"));
 
+        // Deactivating the object kills the cycle; once active again, the animation starts anew.
+        scaler.gameObject.SetActive(false);
+        scaler.gameObject.SetActive(true);
+        scaler.StartAnimation();
+        Assert.Equal(2f, Peak(() => scaler.transform.localScale.x, 1.4f), 2);
+
         scaler.StopAnimation();
         Assert.Equal(1f, Peak(() => scaler.transform.localScale.x, 2f), 4);
         Assert.InRange(spinner.transform.rotation.eulerAngles.z, 360f * Time.time / 2f % 360f - 1f, 360f * Time.time / 2f % 360f + 1f);
@@ -172,6 +178,12 @@ public class ComponentTests : Arena
         tint.StopRepeating();
         Assert.Equal(1f, -Peak(() => -tint.GetComponent<Image>().color.g, 2f), 2);
         Assert.False(Get<bool>(tint, "_animating"));
+
+        swap.gameObject.SetActive(false);
+        swap.gameObject.SetActive(true);
+        swap.StartAnimation();
+        Engine.Run(0.8f);
+        Assert.Same(other, swap.GetComponent<Image>().sprite);
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop, driven by the host: it owns every live GameObject, calls
-// Awake, Start, Update and OnTriggerEnter2D by reflection, resumes coroutines, ticks tweens and steps the
-// 2D physics. Frame, Run and Clear are the host's calls; nothing in the game calls them.
+// Awake, Start, Update, OnDisable and OnTriggerEnter2D by reflection, resumes coroutines, ticks tweens and
+// steps the 2D physics. Frame, Run and Clear are the host's calls; nothing in the game calls them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -141,6 +141,22 @@ namespace UnityEngine
             foreach (Transform child in gameObject._transform._children.ToArray())
             {
                 AwakeHierarchy(child.gameObject);
+            }
+        }
+
+        internal static void DisableHierarchy(GameObject gameObject)
+        {
+            foreach (MonoBehaviour behaviour in gameObject._components.OfType<MonoBehaviour>().ToArray())
+            {
+                if (behaviour.enabled && behaviour._awoken)
+                {
+                    Send(behaviour, "OnDisable");
+                }
+            }
+
+            foreach (Transform child in gameObject._transform._children.Where(child => child.gameObject.activeSelf).ToArray())
+            {
+                DisableHierarchy(child.gameObject);
             }
         }
 

@@ -38,6 +38,7 @@ namespace UnityEngine
                 return;
             }
 
+            bool wasActive = activeInHierarchy;
             _activeSelf = value;
             if (value)
             {
@@ -45,6 +46,11 @@ namespace UnityEngine
             }
             else
             {
+                if (wasActive)
+                {
+                    Engine.DisableHierarchy(this);
+                }
+
                 Engine.StopInactiveCoroutines();
             }
         }
