@@ -23,6 +23,8 @@ public class CoinPopup : MonoBehaviour
 
     void Reset()
     {
+        // Unity also sends Reset in the editor, before Awake has cached the text.
+        _text = GetComponent<TextMeshPro>();
         transform.localPosition = Vector3.zero;
         _text.color = "#FBFF00FF".HexToColor();
     }

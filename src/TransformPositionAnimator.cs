@@ -28,7 +28,7 @@ public class TransformPositionAnimator : MonoBehaviour
     /// World position at Awake; every cycle returns here, so moving the object after Awake shifts
     /// nothing.
     /// </summary>
-    private Vector2 _sourcePosition;
+    private Vector3 _sourcePosition;
     [SerializeField]
     private Vector2 _animationPosition;
 
@@ -119,8 +119,9 @@ public class TransformPositionAnimator : MonoBehaviour
             }
             else if (_positionType == PositionType.ToAnimationPosition)
             {
-                // Here the vector is used as an absolute world position, not an offset.
-                transform.DOMove(_animationPosition, _duration).SetEase(_ease);
+                // Here the vector is used as an absolute world position, not an offset; z stays at its
+                // Awake value.
+                transform.DOMove(new Vector3(_animationPosition.x, _animationPosition.y, _sourcePosition.z), _duration).SetEase(_ease);
                 transform.DOMove(_sourcePosition, _duration).SetEase(_ease).SetDelay(_duration);
             }
 
@@ -141,7 +142,7 @@ public class TransformPositionAnimator : MonoBehaviour
             }
             else if (_positionType == PositionType.ToAnimationPosition)
             {
-                transform.DOMove(_animationPosition, _duration).SetEase(_ease);
+                transform.DOMove(new Vector3(_animationPosition.x, _animationPosition.y, _sourcePosition.z), _duration).SetEase(_ease);
                 transform.DOMove(_sourcePosition, _duration).SetEase(_ease).SetDelay(_duration);
             }
 

@@ -35,7 +35,7 @@ public class TransformScalePauseAnimator : MonoBehaviour
         Sequence mySequence = DOTween.Sequence();
         // SetUpdate(true) makes the sequence ignore Time.timeScale, which is why it works on a
         // pause screen.
-        mySequence.Append(transform.DOScale(_animationScale, _duration)).SetEase(_ease).SetUpdate(true);
+        mySequence.Append(transform.DOScale(new Vector3(_animationScale.x, _animationScale.y, _sourceScale.z), _duration)).SetEase(_ease).SetUpdate(true);
         mySequence.Append(transform.DOScale(_sourceScale, _duration)).SetEase(_ease).SetUpdate(true);
         // -1 loops indefinitely; nothing here kills the sequence.
         mySequence.SetLoops(-1);
