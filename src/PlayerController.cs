@@ -73,12 +73,9 @@ public class PlayerController : MonoBehaviour
 
         // Score grows every frame, including while stunned or on other screens.
         _scoreAccumulated += Time.deltaTime;
-        
-        float previousScore = _scoreAccumulated;
-
 
         // The saved best score is raised live as soon as this run passes it, not only at game end.
-        if(previousScore > SaveGameController.Instance.SaveGameData.Score) //this will slow down the game on every frame, but will be cool with smaller time value
+        if(_scoreAccumulated > SaveGameController.Instance.SaveGameData.Score) //this will slow down the game on every frame, but will be cool with smaller time value
         {
             SaveGameController.Instance.SaveGameData.Score = _scoreAccumulated;
             _uiViewScore.UpdateScoreText(.2f);
@@ -155,10 +152,10 @@ public class PlayerController : MonoBehaviour
             SaveGameController.Instance.SaveGame();
             _uiViewCoin.UpdateCoinText(.2f);
             //Spawn the coin popup
-            GameObject pPupup = PoolController.Instance.GetPooledObject(PoolController.PoolType.CoinPopup);
-            pPupup.SetActive(true);
-            pPupup.transform.position = collision.transform.position;
-            pPupup.GetComponentInChildren<CoinPopup>().StartAnimation();//the coin will be deactivated by the popup
+            GameObject coinPopup = PoolController.Instance.GetPooledObject(PoolController.PoolType.CoinPopup);
+            coinPopup.SetActive(true);
+            coinPopup.transform.position = collision.transform.position;
+            coinPopup.GetComponentInChildren<CoinPopup>().StartAnimation();//the coin will be deactivated by the popup
 
             //Hide the coin, animation will be played when ready
             collision.GetComponentInChildren<Coin>().Disappear();
