@@ -56,9 +56,9 @@ public class Demo : MonoBehaviour
     [DisableInEditorMode]
     public void FirstDemoMethod()
     {
-        string _split = "demoooo";
-        _split = _split.RemoveEverythingAfterFirst("o");
-        Debug.Log(_split);
+        string split = "demoooo";
+        split = split.RemoveEverythingAfterFirst("o");
+        Debug.Log(split);
 	}
 
     [Button("Second Demo Method")]
@@ -67,12 +67,12 @@ public class Demo : MonoBehaviour
     {
         // Weights sum to 1.0, so over 100 picks roughly 58 weak, 36 medium and 6 hard are
         // expected.
-        float[] enemyFitesses = {0.58f,0.36f,0.06f}; //Weak, Medium, Hard
+        float[] enemyFitnesses = {0.58f,0.36f,0.06f}; //Weak, Medium, Hard
         
         for (int i = 0; i < 100; i++)
         {
             // Returns an index into the weights array, so only 0, 1 or 2 can come back here.
-            int enemyIndex = RandomExtension.FitnessProportionateSelection(enemyFitesses);
+            int enemyIndex = RandomExtension.FitnessProportionateSelection(enemyFitnesses);
             if(enemyIndex == 0)
                 Debug.Log("Weak Enemy");
             else if(enemyIndex == 1)
@@ -87,12 +87,12 @@ public class Demo : MonoBehaviour
     public void ThirdDemoMethod()
     {
         float duration = .3f;
-        float vibrato = .25f;
-        int frequency = 15;
+        float strength = .25f;
+        int vibrato = 15;
         float randomness = 90f;
         // GameController.Instance must already exist, which is why the button is disabled in edit
         // mode.
-        GameController.Instance.ShakeCamera(duration,vibrato,frequency,randomness);
+        GameController.Instance.ShakeCamera(duration,strength,vibrato,randomness);
     }
 
     #endregion
