@@ -66,38 +66,38 @@ public class IxdetroJoystick : MonoBehaviour
     {
         // Grab the UI Canvas
         _uiController = FindObjectOfType<UIController>();
-        Canvas[] _JoystickCanvasList = _uiController.GetComponentsInChildren<Canvas>();
-        if (_JoystickCanvasList.Length != 1)
+        Canvas[] joystickCanvasList = _uiController.GetComponentsInChildren<Canvas>();
+        if (joystickCanvasList.Length != 1)
         {
             Debug.LogError("UIController should only have one canvas");
         }
         // Index 0 is read even after the error above, so a hierarchy without a canvas throws here.
-        _uiCanvas = _JoystickCanvasList[0];
+        _uiCanvas = joystickCanvasList[0];
 
         #region Joystick Bindings
 
         // Try to grab the Joystick Top and Base
         // NOTE: This assumes that the Joystick Controller is on the parent of the Base and Top
         // We also ensure that we've grabbed the base or top by deciding based on the size of the joysticks
-        System.Collections.Generic.List<Image> _joysticksImageList = new System.Collections.Generic.List<Image>();
+        System.Collections.Generic.List<Image> joysticksImageList = new System.Collections.Generic.List<Image>();
         for (int i = 0; i < transform.childCount; i++)
         {
-            _joysticksImageList.Add(transform.GetChild(i).GetComponent<Image>());
+            joysticksImageList.Add(transform.GetChild(i).GetComponent<Image>());
         }
 
-        if (_joysticksImageList.Count != 2)
+        if (joysticksImageList.Count != 2)
         {
             Debug.LogError("Ixdetro Joystick must have exactly two children");
         }
 
-        _joystickBaseRectTransform = _joysticksImageList[0].rectTransform;
-        _joystickTopRectTransform = _joysticksImageList[1].rectTransform;
+        _joystickBaseRectTransform = joysticksImageList[0].rectTransform;
+        _joystickTopRectTransform = joysticksImageList[1].rectTransform;
 
         // Determine which is the base and which is the top based on size
         if (_joystickBaseRectTransform.sizeDelta.x < _joystickTopRectTransform.sizeDelta.x)
         {
-            _joystickBaseRectTransform = _joysticksImageList[1].rectTransform;
-            _joystickTopRectTransform = _joysticksImageList[0].rectTransform;
+            _joystickBaseRectTransform = joysticksImageList[1].rectTransform;
+            _joystickTopRectTransform = joysticksImageList[0].rectTransform;
         }
 
         #endregion Joystick Bindings
@@ -120,17 +120,17 @@ public class IxdetroJoystick : MonoBehaviour
         // other screens.
         if (_uiController.ActiveUI == UIController.UIType.Game)
         {
-            Vector3 _tapPoint = new Vector3(0f, 0f, 0f);
+            Vector3 tapPoint = Vector3.zero;
 
             // Mouse input wins over touch; only the first touch is read, and any extra fingers are
             // ignored.
             if (Input.GetMouseButton(0))
             {
-                _tapPoint = Input.mousePosition;
+                tapPoint = Input.mousePosition;
             }
             else if (Input.touchCount > 0)
             {
-                _tapPoint = Input.GetTouch(0).position;
+                tapPoint = Input.GetTouch(0).position;
             }
             else
             {
@@ -153,7 +153,7 @@ public class IxdetroJoystick : MonoBehaviour
 
             // Distance is measured in screen space against the base's world position, which for a
             // screen-space canvas is in pixels.
-            float distanceBetweenTapPointAndBase = Vector3.Distance(_tapPoint, _joystickBaseRectTransform.position);
+            float distanceBetweenTapPointAndBase = Vector3.Distance(tapPoint, _joystickBaseRectTransform.position);
 
             if (DebugJoystick)
             {
@@ -169,7 +169,7 @@ public class IxdetroJoystick : MonoBehaviour
 
             if (_playerIsTouchingJoystick)
             {
-                Vector3 tapPointOffsetFromBase = _tapPoint - _joystickBaseRectTransform.transform.position;
+                Vector3 tapPointOffsetFromBase = tapPoint - _joystickBaseRectTransform.transform.position;
 
                 // Inside the radius the axes scale linearly, so a tap 75 px right of the centre
                 // with radius 150 gives an X of 0.5.
