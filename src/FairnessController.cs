@@ -120,10 +120,10 @@ public class FairnessController : MonoBehaviour
 
         float result = 0f;
         float localFairnessModifier = 0f;
-        // The base is raised in 0.1 steps until _delta-sized steps over a full streak (0.001 * sum
+        // The base is raised in 0.1 steps until _delta-sized steps over a full streak (_delta * sum
         // of result^i for i = 0..max) reach the modifier cap, so the worst streak alone can reach
         // the cap.
-        while (0.001f * localFairnessModifier < maximumFairnessModifier)
+        while (_delta * localFairnessModifier < maximumFairnessModifier)
         {
             result += 0.1f;
             localFairnessModifier = 0f;

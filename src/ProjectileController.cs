@@ -61,7 +61,7 @@ public class ProjectileController : MonoBehaviour
     public void ResetProjectile()
     {
         transform.localPosition = Vector3.zero;
-        transform.localRotation = Quaternion.Euler(0,0,0);
+        transform.localRotation = Quaternion.identity;
         _spawnTime = Time.time;
     }
 

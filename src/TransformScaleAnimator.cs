@@ -91,7 +91,7 @@ public class TransformScaleAnimator : MonoBehaviour
         {
             // Only x and y take the animation scale, keeping the original z.
             transform.DOScale(new Vector3(_animationScale.x, _animationScale.y, _sourceScale.z), _duration).SetEase(_ease);
-            transform.DOScale(new Vector3(_sourceScale.x, _sourceScale.y, _sourceScale.z), _duration).SetEase(_ease).SetDelay(_duration);
+            transform.DOScale(_sourceScale, _duration).SetEase(_ease).SetDelay(_duration);
 
             yield return new WaitForSeconds((_duration * 2) + _nextAnimationDelay);
         }
@@ -99,7 +99,7 @@ public class TransformScaleAnimator : MonoBehaviour
         while (_repeat)
         {
             transform.DOScale(new Vector3(_animationScale.x, _animationScale.y, _sourceScale.z), _duration).SetEase(_ease);
-            transform.DOScale(new Vector3(_sourceScale.x, _sourceScale.y, _sourceScale.z), _duration).SetEase(_ease).SetDelay(_duration);
+            transform.DOScale(_sourceScale, _duration).SetEase(_ease).SetDelay(_duration);
 
             // Next pulse starts after out, back and the pause: 1.4 s with the defaults.
             yield return new WaitForSeconds((_duration * 2) + _nextAnimationDelay);
